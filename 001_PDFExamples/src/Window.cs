@@ -152,7 +152,7 @@ namespace PDFExamples
 
                     if (resources.Length != 0)
                     {
-                        Image picture = Image.FromFile(resources[0]);
+                        Image picture = Image.FromFile(resources[0].Replace('\\', Path.DirectorySeparatorChar));
                         m_pictureBox.Image = picture;
                     }
                     else
@@ -192,13 +192,13 @@ namespace PDFExamples
             if (Directory.Exists(m_path + "\\Samples Data"))
             {
                 // Only top-level files are copied, overwriting earlier copies. Substring keeps the
-                // backslash found at lastIndex.
+                // separator found at lastIndex.
                 String[] sourceFiles = Directory.GetFiles(m_path + "\\Samples Data");
                 if (sourceFiles != null)
                 {
                     for (int i = 0; i < sourceFiles.Length; i++)
                     {
-                        int lastIndex = sourceFiles[i].LastIndexOf("\\");
+                        int lastIndex = sourceFiles[i].LastIndexOf(Path.DirectorySeparatorChar);
                         String destFile = samplesDataPath + sourceFiles[i].Substring(lastIndex);
                         File.Copy(sourceFiles[i], destFile, true);
                     }
