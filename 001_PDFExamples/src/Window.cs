@@ -69,9 +69,9 @@ namespace PDFExamples
         private String getCurrentLanguage()
         {
             if (m_radioCSharp.Checked)
-                return "\\CSharp";
+                return Path.DirectorySeparatorChar + "CSharp";
             else if (m_radioVBasic.Checked)
-                return "\\VBasic";
+                return Path.DirectorySeparatorChar + "VBasic";
             else
                 return "";
         }
@@ -229,8 +229,8 @@ namespace PDFExamples
             if (!Directory.Exists(compilePath))
                 initializeResources();
 
-            String CSharpPath = Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName + "\\Microsoft.NET\\Framework\\v2.0.50727\\csc.exe";
-            String VBasicPath = Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName + "\\Microsoft.NET\\Framework\\v2.0.50727\\vbc.exe";
+            String CSharpPath = Path.Combine(System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory(), "csc.exe");
+            String VBasicPath = Path.Combine(System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory(), "vbc.exe");
             
             String compiler = "";
             
@@ -268,7 +268,7 @@ namespace PDFExamples
                 cscProcess.Close();
                 Process process = new Process();
                 process.StartInfo.Verb = "Open";
-                process.StartInfo.FileName = compilePath + "\\temp.exe";
+                process.StartInfo.FileName = compilePath + Path.DirectorySeparatorChar + "temp.exe";
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 process.Start();
                 process.WaitForExit();
@@ -306,6 +306,13 @@ namespace PDFExamples
                     process.StartInfo.FileName = process.StartInfo.FileName + getCurrentLanguage();
             }
             else process.StartInfo.FileName = m_path;
+
+            // Mono's shell execute on Linux never reaches the desktop's opener, so it is started by name.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                process.StartInfo.Arguments = "\"" + process.StartInfo.FileName + "\"";
+                process.StartInfo.FileName = "xdg-open";
+            }
              
             process.Start();
 
