@@ -144,12 +144,10 @@ namespace Tests
         {
             File.AppendAllText("list.txt", "missing.pdf\n");
             string logFolder = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Log files");
-            DateTime start = DateTime.Now.AddSeconds(-1);
 
             Run("/convert", "list.txt", "/saveto", "out");
 
-            string log = Directory.GetFiles(logFolder, "SessionLog(*).LOG").Where(f => File.GetLastWriteTime(f) >= start)
-                .Select(File.ReadAllText).Last();
+            string log = File.ReadAllText(Directory.GetFiles(logFolder, "SessionLog(*).LOG").OrderBy(File.GetLastWriteTime).Last());
             Assert.Contains("ERROR: Cannot find file or folder \"missing.pdf\"", log);
             Assert.Contains("Text from \"" + Path.Combine(m_dir, "a.pdf") + "\" has been successfully extracted...", log);
             Assert.Contains("1 errors and 3 successful results appeared during session.", log);

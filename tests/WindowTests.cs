@@ -85,5 +85,113 @@ namespace Tests
                 Assert.Equal(node.Name, ((TreeView)next.Controls.Find("m_treeExamples", true).Single()).SelectedNode.Name);
             }
         }
+
+        // Runs the selected sample, closing any message box that it shows; tells whether one was shown.
+        private bool RunSample()
+        {
+            bool shown = false;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != m_window).ToList())
+                {
+                    shown = true;
+                    form.Close();
+                }
+            };
+            timer.Start();
+            Find<Button>("m_buttonRunSample").PerformClick();
+            timer.Dispose();
+            return shown;
+        }
+
+        [Fact]
+        public void RunSampleCompilesTheShownSourceAndRunsIt()
+        {
+            // As the README's start command sets it, so that the sample finds what the library hands on to.
+            Environment.SetEnvironmentVariable("MONO_PATH", Path.Combine(Stubs, "PDFMosaic", "bin", "Debug", "net48"));
+            foreach (string file in Directory.GetFiles(TempFolder, "*.txt"))
+                File.Delete(file);
+
+            Select("General", "ExtractText");
+            Assert.False(RunSample());
+            Assert.Contains("PDF Mosaic sample document", File.ReadAllText(Path.Combine(TempFolder, "ExtractText.txt")));
+
+            Find<RadioButton>("m_radioVBasic").Checked = true;
+            Select("Content", "PageText");
+            RunSample();
+            Assert.Contains("Page 2:\nThis is the text of the second page.", File.ReadAllText(Path.Combine(TempFolder, "PageText.txt")));
+
+            ScintillaNet.Scintilla editor = Find<ScintillaNet.Scintilla>("m_scintilla");
+            editor.Text = editor.Text.Replace("PageText.txt", "Edited.txt");
+            RunSample();
+            Assert.True(File.Exists(Path.Combine(TempFolder, "Edited.txt")));
+
+            editor.Text += "Broken line";
+            File.Delete(Path.Combine(TempFolder, "Edited.txt"));
+            Assert.True(RunSample());
+            Assert.False(File.Exists(Path.Combine(TempFolder, "Edited.txt")));
+        }
+
+        // A stand-in for a program that the window starts: it adds its argument as a line to the file
+        // "started" in its own folder, which this returns.
+        private static string MakeRecorder(string name)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, name), "#!/bin/sh\necho \"$1\" >> \"$(dirname \"$0\")/started\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(folder, name)).WaitForExit();
+            return Path.Combine(folder, "started");
+        }
+
+        private static string[] WaitForLines(string file, int count)
+        {
+            for (int i = 0; i < 50 && (!File.Exists(file) || File.ReadAllLines(file).Length < count); i++)
+                System.Threading.Thread.Sleep(100);
+            return File.ReadAllLines(file);
+        }
+
+        [Fact]
+        public void OpenSampleHandsTheLanguageFolderToTheOpener()
+        {
+            string started = MakeRecorder("xdg-open");
+            Environment.SetEnvironmentVariable("PATH", Path.GetDirectoryName(started) + ":" + Environment.GetEnvironmentVariable("PATH"));
+
+            Select("General", "ExtractText");
+            Find<Button>("m_buttonViewSource").PerformClick();
+
+            Assert.Equal(new[] { Path.Combine(Samples, "General", "ExtractText", "CSharp") }, WaitForLines(started, 1));
+            Directory.Delete(Path.GetDirectoryName(started), true);
+        }
+
+        [Fact]
+        public void HelpMenuOpensHelpFileAtItsTopicsOnlyWhenItIsThere()
+        {
+            string started = MakeRecorder("viewer");
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Path.Combine(Path.GetDirectoryName(started), "viewer"));
+            string[] items = { "m_viewHelpToolStripMenuItem", "m_gettingStartedToolStripMenuItem", "m_teToolStripMenuItem", "m_orderingInformationToolStripMenuItem" };
+            ToolStripMenuItem help = (ToolStripMenuItem)m_window.MainMenuStrip.Items["m_helpToolStripMenuItem"];
+            string currentDirectory = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetDirectoryName(started));
+            try
+            {
+                File.Copy(Path.Combine(Stubs, "Help", "help.chm"), "help.chm");
+                foreach (string item in items)
+                    help.DropDownItems[item].PerformClick();
+                Assert.Equal(new[] { "help.chm::/Getting_Started.html", "help.chm::/How_to_purchase_PDF_Mosaic.html", "help.chm::/PDFMosaic.html", "help.chm::/Technical_Support.html" },
+                    WaitForLines(started, 4).OrderBy(line => line));
+
+                File.Delete("help.chm");
+                foreach (string item in items)
+                    help.DropDownItems[item].PerformClick();
+                System.Threading.Thread.Sleep(1000);
+                Assert.Equal(4, File.ReadAllLines(started).Length);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(currentDirectory);
+                Directory.Delete(Path.GetDirectoryName(started), true);
+            }
+        }
     }
 }
