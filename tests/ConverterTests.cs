@@ -118,6 +118,14 @@ namespace Tests
             string output = Run("protected.pdf", "-password:wrong", "/to", "out");
             Assert.Contains("ERROR: Cannot process the file: \"protected.pdf\"", output);
             Assert.False(File.Exists("out/protected.txt"));
+
+            // A file given twice is converted once, and the files after it keep their own passwords.
+            Run("a.pdf", "a.pdf", "protected.pdf", "-password:secret", "/to", "out");
+            Assert.Contains("Hello sample world", File.ReadAllText("out/protected.txt"));
+            Run("a.pdf", "a.pdf", "protected.pdf", "-password:secret", "/to", "all.txt");
+            Assert.Contains("Hello sample world", File.ReadAllText("all.txt"));
+            Run("a.pdf", "a.pdf", "protected.pdf", "-password:secret", "/to", "x.txt", "y.txt");
+            Assert.Contains("Hello sample world", File.ReadAllText("y.txt"));
         }
 
         [Theory]

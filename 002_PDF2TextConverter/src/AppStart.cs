@@ -27,14 +27,17 @@ namespace PDF2TextConverter
                 // A Windows Forms program has no console of its own, so output would go nowhere.
                 // Passing -1 attaches to the console of the process that launched it, so the
                 // Console calls below print in the caller's window.
-                AttachConsole(-1);                          // Attaches to the console of the parent process
-
-                // Prepares application for later work:
-                int LineNumber = (int)Math.Ceiling((double)(ProgramPath.Length + 2) / Console.BufferWidth);
-                // The cursor row is read before any clearing, because ClearConsole counts the rows
-                // above it from this position.
-                int InitialNumber = Console.CursorTop;
-                ConsoleMethods.ClearConsole(LineNumber, InitialNumber);
+                // Without a parent console (a file dropped onto the program) there is nothing
+                // to clear, and the conversion runs without output.
+                if (AttachConsole(-1))                      // Attaches to the console of the parent process
+                {
+                    // Prepares application for later work:
+                    int LineNumber = (int)Math.Ceiling((double)(ProgramPath.Length + 2) / Console.BufferWidth);
+                    // The cursor row is read before any clearing, because ClearConsole counts the rows
+                    // above it from this position.
+                    int InitialNumber = Console.CursorTop;
+                    ConsoleMethods.ClearConsole(LineNumber, InitialNumber);
+                }
 
                 // Calling command line parser:
                 ConsoleMethods.CommandLineParser(args);

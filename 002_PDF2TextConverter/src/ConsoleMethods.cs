@@ -91,7 +91,7 @@ namespace PDF2TextConverter
                     return;                                     // Stop processing files
                 }
 
-                ConsoleMethods.RemoveDuplicates(ref FilesList);               // Remove duplicate files                        
+                ConsoleMethods.RemoveDuplicates(FilesList, PasswordsList);    // Remove duplicate files with their passwords
 
                 //Converting:
                 PDFMosaic.PDFDocument Document;
@@ -171,7 +171,7 @@ namespace PDF2TextConverter
                         return;
                     }
 
-                    ConsoleMethods.RemoveDuplicates(ref FilesList);    // Remove duplicate files
+                    ConsoleMethods.RemoveDuplicates(FilesList, PasswordsList);    // Remove duplicate files with their passwords
 
                     List<string> FilesProcessed = new List<string>();
 
@@ -206,9 +206,11 @@ namespace PDF2TextConverter
                 }
                 else                                            // LIST OF TEXT FILES FROM LIST OF FILES
                 {
-                    // Several destinations must pair one-to-one with the inputs, so that the i-th
-                    // PDF is written to the i-th path.
-                    if (DestList.Count > 1 && DestList.Count != FilesList.Count)
+                    ConsoleMethods.RemoveDuplicates(FilesList, PasswordsList);     // Remove duplicate files with their passwords
+
+                    // The destinations must pair one-to-one with the inputs left after duplicates
+                    // are removed, so that the i-th PDF is written to the i-th path.
+                    if (DestList.Count != FilesList.Count)
                     {
                         Console.WriteLine("ERROR: The number of input files doesn't match with the number of output files");
                         LogFileHandler.Errors.Add("ERROR: The number of input files doesn't match with the number of output files");
@@ -255,8 +257,6 @@ namespace PDF2TextConverter
                         return;
                     }
 
-                    ConsoleMethods.RemoveDuplicates(ref FilesList);                // Remove duplicate files
-                    
                     PDFMosaic.PDFDocument Document;
                     List<string> FilesProcessed = new List<string>();
                     FilesProcessed.Clear();
@@ -372,9 +372,9 @@ namespace PDF2TextConverter
             }
             else
             {
-                // The date and time fields are joined without zero padding. For example, month 3
-                // and day 5 give "35", so the name's length changes with the values.
-                string DateTimeToString = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
+                // The date and time fields are zero-padded and read from one clock reading, so
+                // each second gives its own name.
+                string DateTimeToString = DateTime.Now.ToString("yyyyMMdd_HHmmss", System.Globalization.CultureInfo.InvariantCulture);
                 // The combined output goes into the destination folder under a name with a
                 // timestamp, so earlier runs are not overwritten unless the stamp repeats.
                 StreamWriter TextFileWriter = new StreamWriter(FolderFilesTransfer + "Extracted text (" + DateTimeToString + ").txt");
@@ -412,6 +412,19 @@ namespace PDF2TextConverter
             // The list is replaced rather than edited in place, so the caller only sees the result
             // because the list is passed by ref.
             SourceList = Target;
+        }
+
+        // Method for removing repeating filenames together with the passwords given for them:
+        public static void RemoveDuplicates(List<string> SourceList, List<string> PasswordList)
+        {
+            for (int i = SourceList.Count - 1; i > 0; i--)
+            {
+                if (SourceList.IndexOf(SourceList[i]) < i)
+                {
+                    SourceList.RemoveAt(i);
+                    PasswordList.RemoveAt(i);
+                }
+            }
         }
 
         // Method for clearing console lines containing unnecessary texts:

@@ -13,12 +13,9 @@ namespace PDF2TextConverter
 
         public static void WriteToLog()
         {
-            // Month, day, hour, minute and second are not zero-padded, so the stamp's length
-            // varies and can collide: 2024-1-11 and 2024-11-1 both give "2024111".
-            string sessionDT = DateTime.Now.Year.ToString()
-                + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + "_"
-                + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString()
-                + DateTime.Now.Second.ToString();
+            // Month, day, hour, minute and second are zero-padded and read from one clock
+            // reading, so the stamp has a fixed length and names one second only.
+            string sessionDT = DateTime.Now.ToString("yyyyMMdd_HHmmss", System.Globalization.CultureInfo.InvariantCulture);
 
             if (!Directory.Exists(Path.GetDirectoryName(Application.ExecutablePath) + "\\Log files"))
             {
