@@ -131,6 +131,13 @@ namespace Tests
             File.Delete(Path.Combine(TempFolder, "Edited.txt"));
             Assert.True(RunSample());
             Assert.False(File.Exists(Path.Combine(TempFolder, "Edited.txt")));
+
+            // More errors than the output pipe holds: the compiler still ends and its errors are shown.
+            editor.Text += string.Concat(Enumerable.Repeat(";\nBroken line", 3000));
+            bool hung = false;
+            using (new System.Threading.Timer(state => { hung = true; System.Diagnostics.Process.Start("pkill", "-f /out:temp.exe"); }, null, 30000, System.Threading.Timeout.Infinite))
+                Assert.True(RunSample());
+            Assert.False(hung);
         }
 
         // A stand-in for a program that the window starts: it adds its argument as a line to the file

@@ -144,6 +144,7 @@ namespace PDFExamples
                     m_textDescription.Text = "";
                 }
 
+                Image previous = m_pictureBox.Image;
                 if (Directory.Exists(m_path + "\\Resources"))
                 {
                     // Any file in Resources whose name starts with the node text matches, and the
@@ -162,6 +163,9 @@ namespace PDFExamples
                 {
                     m_pictureBox.Image = null;
                 }
+                // The picture shown before is released, with its file, once the next one is set.
+                if (previous != null)
+                    previous.Dispose();
             }        
         }
 
@@ -241,54 +245,62 @@ namespace PDFExamples
             // also inherits it, since it sets no working directory.
             Directory.SetCurrentDirectory(compilePath);
 
-            FileStream fs = new FileStream("temp.source", FileMode.Create);
-            fs.Close();
-            StreamWriter writer = new StreamWriter("temp.source");
-            writer.Write(m_scintilla.Text);
-            writer.Close();
-
-            String arguments = "/target:exe /r:\"" + m_pathLibrary + "\" /out:temp.exe temp.source";
-            
-            Process cscProcess = new Process();
-
-            cscProcess.StartInfo.CreateNoWindow = true;
-            
-            cscProcess.StartInfo.FileName = compiler;
-            cscProcess.StartInfo.Arguments = arguments;
-            cscProcess.StartInfo.UseShellExecute = false;
-            cscProcess.StartInfo.RedirectStandardOutput = true;    
-            
-            cscProcess.Start();
-            // The UI thread blocks until the compiler, and then the sample, exit. The current
-            // directory is restored only after that.
-            cscProcess.WaitForExit();
-            
-            if (cscProcess.ExitCode == 0)
+            try
             {
-                cscProcess.Close();
-                Process process = new Process();
-                process.StartInfo.Verb = "Open";
-                process.StartInfo.FileName = compilePath + Path.DirectorySeparatorChar + "temp.exe";
-                process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                process.Start();
-                process.WaitForExit();
-                process.Close();
-            }
-            else
-            {                            
-                int codePage = 866;
-                if (m_radioVBasic.Checked) 
-                    codePage = 1251;
-                
-                // The output is turned back into bytes with the reader's encoding, then decoded
-                // again with the chosen code page before it is shown.
-                byte[] outBytes = cscProcess.StandardOutput.CurrentEncoding.GetBytes(cscProcess.StandardOutput.ReadToEnd());
-                byte[] cmdBytes = System.Text.Encoding.Convert(System.Text.Encoding.GetEncoding(codePage), System.Text.Encoding.Unicode, outBytes);
+                FileStream fs = new FileStream("temp.source", FileMode.Create);
+                fs.Close();
+                StreamWriter writer = new StreamWriter("temp.source");
+                writer.Write(m_scintilla.Text);
+                writer.Close();
 
-                MessageBox.Show(System.Text.Encoding.Unicode.GetString(cmdBytes));
-                cscProcess.Close();
+                String arguments = "/target:exe /r:\"" + m_pathLibrary + "\" /out:temp.exe temp.source";
+            
+                Process cscProcess = new Process();
+
+                cscProcess.StartInfo.CreateNoWindow = true;
+            
+                cscProcess.StartInfo.FileName = compiler;
+                cscProcess.StartInfo.Arguments = arguments;
+                cscProcess.StartInfo.UseShellExecute = false;
+                cscProcess.StartInfo.RedirectStandardOutput = true;    
+            
+                cscProcess.Start();
+                // The output is read to its end first, so that a compiler with much to say never
+                // waits on a full pipe. The UI thread blocks until the compiler, and then the sample,
+                // exit. The current directory is restored only after that.
+                String output = cscProcess.StandardOutput.ReadToEnd();
+                cscProcess.WaitForExit();
+            
+                if (cscProcess.ExitCode == 0)
+                {
+                    cscProcess.Close();
+                    Process process = new Process();
+                    process.StartInfo.Verb = "Open";
+                    process.StartInfo.FileName = compilePath + Path.DirectorySeparatorChar + "temp.exe";
+                    process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                    process.Start();
+                    process.WaitForExit();
+                    process.Close();
+                }
+                else
+                {                            
+                    int codePage = 866;
+                    if (m_radioVBasic.Checked) 
+                        codePage = 1251;
+                
+                    // The output is turned back into bytes with the reader's encoding, then decoded
+                    // again with the chosen code page before it is shown.
+                    byte[] outBytes = cscProcess.StandardOutput.CurrentEncoding.GetBytes(output);
+                    byte[] cmdBytes = System.Text.Encoding.Convert(System.Text.Encoding.GetEncoding(codePage), System.Text.Encoding.Unicode, outBytes);
+
+                    MessageBox.Show(System.Text.Encoding.Unicode.GetString(cmdBytes));
+                    cscProcess.Close();
+                }
             }
-            Directory.SetCurrentDirectory(curPath);
+            finally
+            {
+                Directory.SetCurrentDirectory(curPath);
+            }
         }
 
         private void m_buttonViewSource_Click(object sender, EventArgs e)
@@ -866,6 +878,7 @@ namespace PDFExamples
           // one.
           String lib = (String)registry.GetValue("application") + "PDFMosaic.dll";
           String exmp = (String)registry.GetValue("samples");
+          registry.Close();
       
     
           if(!String.IsNullOrEmpty(lib) && !String.IsNullOrEmpty(exmp))
