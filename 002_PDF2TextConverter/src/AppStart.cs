@@ -23,7 +23,7 @@ namespace PDF2TextConverter
             }
             else
             {
-                string ProgramPath = Path.GetDirectoryName(Application.ExecutablePath.ToString());
+                string ProgramPath = Path.GetDirectoryName(Application.ExecutablePath);
                 // A Windows Forms program has no console of its own, so output would go nowhere.
                 // Passing -1 attaches to the console of the process that launched it, so the
                 // Console calls below print in the caller's window.

@@ -10,7 +10,7 @@ namespace PDF2TextConverter
         // Method that converts PDFs from source list to destination files:
         public static void CommandLineConverter(List<string> SourceList, List<string> SourcePasswordList, List<string> DestList)
         {
-            bool Continue = false;
+            bool DestinationIsFile = false;
             bool DestinationIsDirectory = false;
             List<string> FilesList = new List<string>();        // For creating input file list (processing duplicates)
             List<string> PasswordsList = new List<string>();         // For creating input password list (processing duplicates)
@@ -60,7 +60,7 @@ namespace PDF2TextConverter
                 }
                 else                                                // SINGLE TEXT FILE
                 {
-                    Continue = true;
+                    DestinationIsFile = true;
                 }
             }
             else
@@ -122,7 +122,7 @@ namespace PDF2TextConverter
             }
             else
             {
-                if (Continue)                                   // SINGLE TEXT FILE FROM FILE/FILES
+                if (DestinationIsFile)                          // SINGLE TEXT FILE FROM FILE/FILES
                 {
                     bool Error = false;
                     foreach (string Dest in DestList)
@@ -406,8 +406,7 @@ namespace PDF2TextConverter
         // Method for removing repeating filenames:
         public static void RemoveDuplicates(ref List<string> SourceList)
         {
-            List<string> Target = new List<string>();
-            Target = SourceList.Distinct().ToList();
+            List<string> Target = SourceList.Distinct().ToList();
             SourceList.Clear();
             // The list is replaced rather than edited in place, so the caller only sees the result
             // because the list is passed by ref.
@@ -566,7 +565,7 @@ namespace PDF2TextConverter
                 // Checking all written commands and saving necessary parameters:
                 for (int i = 0; i < args.Length; i++)
                 {
-                    bool Next = false;
+                    bool IsPassword = false;
                     string CommandPart = args[i];
 
                     // Saving output file path:
@@ -593,14 +592,13 @@ namespace PDF2TextConverter
                     // All next will be files for conversion and passwords for decoding:
                     if (CommandPart.Length > 10 && CommandPart.Substring(0, 10).ToLower() == "-password:")
                     {
-                        Next = true;
+                        IsPassword = true;
                     }
 
                     if (i > 0 && !To)
                     {
-                        if (Next)
+                        if (IsPassword)
                         {
-                            Next = true;
                             // The password goes to the most recently added source. FilesNumber is
                             // at least 1 here, because token 0 always adds a source.
                             SourcePasswordList[FilesNumber - 1] = CommandPart.Substring(10);
