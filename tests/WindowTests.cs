@@ -176,7 +176,7 @@ namespace Tests
         {
             string started = MakeRecorder("viewer");
             Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Path.Combine(Path.GetDirectoryName(started), "viewer"));
-            string[] items = { "m_viewHelpToolStripMenuItem", "m_gettingStartedToolStripMenuItem", "m_teToolStripMenuItem", "m_orderingInformationToolStripMenuItem" };
+            string[] items = { "m_viewHelpToolStripMenuItem", "m_gettingStartedToolStripMenuItem", "m_technicalSupportToolStripMenuItem", "m_orderingInformationToolStripMenuItem" };
             ToolStripMenuItem help = (ToolStripMenuItem)m_window.MainMenuStrip.Items["m_helpToolStripMenuItem"];
             string currentDirectory = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(Path.GetDirectoryName(started));

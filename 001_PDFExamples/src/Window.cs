@@ -27,9 +27,9 @@ namespace PDFExamples
         private System.Windows.Forms.ToolStripMenuItem m_exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_viewHelpToolStripMenuItem;
-        private System.Windows.Forms.ToolStripSeparator m_sparator1ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator m_separator1ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_gettingStartedToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem m_teToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem m_technicalSupportToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator m_separator2ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_orderingInformationToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator m_separator3ToolStripMenuItem;
@@ -42,14 +42,14 @@ namespace PDFExamples
         private String m_path = "C:\\Users\\Example User\\Documents\\Visual Studio 2010\\Projects\\PDFMosaic\\Examples";
         private String m_pathLibrary = "C:\\Users\\Example User\\Documents\\Visual Studio 2010\\Projects\\PDFMosaic\\PDFLibrary\\bin\\Release\\PDFMosaic.dll";
         
-        private TreeNode m_curentNode;
+        private TreeNode m_currentNode;
         
         public Window()
         {
-            // initPathes must run first because initializeResources copies from m_path and
+            // initPaths must run first because initializeResources copies from m_path and
             // m_pathLibrary. InitializeComponent must run before initTree, which uses the tree and
             // the run button.
-            initPathes();
+            initPaths();
             
             initializeResources();           
 
@@ -63,7 +63,7 @@ namespace PDFExamples
         private void m_treeExamples_AfterSelect(object sender, TreeViewEventArgs e)
         {
             update(e.Node);
-            m_curentNode = e.Node;
+            m_currentNode = e.Node;
         }
 
         private String getCurrentLanguage()
@@ -83,19 +83,19 @@ namespace PDFExamples
 
             String language = getCurrentLanguage();
 
-            String extention = "";
+            String extension = "";
 
             if (m_radioCSharp.Checked)
-                extention = "*.cs";
+                extension = "*.cs";
             if (m_radioVBasic.Checked)
-                extention = "*.vb";
+                extension = "*.vb";
 
             // Node names are full folder paths, and the language suffix points at the sample's
             // language subfolder. Only the first matching source file and the first description
             // file are used.
             if (Directory.Exists(selectedNode.Name + language))
             {
-                String[] sourceFiles = Directory.GetFiles(selectedNode.Name + language, extention);
+                String[] sourceFiles = Directory.GetFiles(selectedNode.Name + language, extension);
 
                 if (sourceFiles.Length != 0)
                 {
@@ -153,8 +153,7 @@ namespace PDFExamples
 
                     if (resources.Length != 0)
                     {
-                        Image picture = Image.FromFile(resources[0].Replace('\\', Path.DirectorySeparatorChar));
-                        m_pictureBox.Image = picture;
+                        m_pictureBox.Image = Image.FromFile(resources[0].Replace('\\', Path.DirectorySeparatorChar));
                     }
                     else
                         m_pictureBox.Image = null;
@@ -173,12 +172,12 @@ namespace PDFExamples
         {
             // Switching language raises CheckedChanged on both buttons, so update runs twice. With
             // no node selected, it returns at once.
-            update(m_curentNode);
+            update(m_currentNode);
         }
 
         private void m_radioVBasic_CheckedChanged(object sender, EventArgs e)
         {
-            update(m_curentNode);
+            update(m_currentNode);
         }
 
         private void initializeResources()
@@ -308,13 +307,13 @@ namespace PDFExamples
             Process process = new Process();
             process.StartInfo.Verb = "Open";
             
-            if( m_curentNode != null )
+            if( m_currentNode != null )
             {
-                process.StartInfo.FileName = m_curentNode.Name ;
+                process.StartInfo.FileName = m_currentNode.Name ;
                 
                 // Leaf nodes open their language subfolder. Group nodes open as they are, and with
                 // nothing selected m_path is opened.
-                if (m_curentNode.Nodes.Count == 0)
+                if (m_currentNode.Nodes.Count == 0)
                     process.StartInfo.FileName = process.StartInfo.FileName + getCurrentLanguage();
             }
             else process.StartInfo.FileName = m_path;
@@ -356,7 +355,7 @@ namespace PDFExamples
             }
         }
 
-        private void teToolStripMenuItem_Click(object sender, EventArgs e)
+        private void technicalSupportToolStripMenuItem_Click(object sender, EventArgs e)
         {
             String[] helpFiles = Directory.GetFiles("./", "help.chm");
             if (helpFiles.Length != 0)
@@ -486,9 +485,9 @@ namespace PDFExamples
             this.m_exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_viewHelpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.m_sparator1ToolStripMenuItem = new System.Windows.Forms.ToolStripSeparator();
+            this.m_separator1ToolStripMenuItem = new System.Windows.Forms.ToolStripSeparator();
             this.m_gettingStartedToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.m_teToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.m_technicalSupportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_separator2ToolStripMenuItem = new System.Windows.Forms.ToolStripSeparator();
             this.m_orderingInformationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_separator3ToolStripMenuItem = new System.Windows.Forms.ToolStripSeparator();
@@ -709,9 +708,9 @@ namespace PDFExamples
             // 
             this.m_helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_viewHelpToolStripMenuItem,
-            this.m_sparator1ToolStripMenuItem,
+            this.m_separator1ToolStripMenuItem,
             this.m_gettingStartedToolStripMenuItem,
-            this.m_teToolStripMenuItem,
+            this.m_technicalSupportToolStripMenuItem,
             this.m_separator2ToolStripMenuItem,
             this.m_orderingInformationToolStripMenuItem,
             this.m_separator3ToolStripMenuItem,
@@ -728,10 +727,10 @@ namespace PDFExamples
             this.m_viewHelpToolStripMenuItem.Text = "Contents";
             this.m_viewHelpToolStripMenuItem.Click += new System.EventHandler(this.m_viewHelpToolStripMenuItem_Click);
             // 
-            // m_sparator1ToolStripMenuItem
+            // m_separator1ToolStripMenuItem
             // 
-            this.m_sparator1ToolStripMenuItem.Name = "m_sparator1ToolStripMenuItem";
-            this.m_sparator1ToolStripMenuItem.Size = new System.Drawing.Size(184, 6);
+            this.m_separator1ToolStripMenuItem.Name = "m_separator1ToolStripMenuItem";
+            this.m_separator1ToolStripMenuItem.Size = new System.Drawing.Size(184, 6);
             // 
             // m_gettingStartedToolStripMenuItem
             // 
@@ -740,12 +739,12 @@ namespace PDFExamples
             this.m_gettingStartedToolStripMenuItem.Text = "Getting Started";
             this.m_gettingStartedToolStripMenuItem.Click += new System.EventHandler(this.gettingStartedToolStripMenuItem_Click);
             // 
-            // m_teToolStripMenuItem
+            // m_technicalSupportToolStripMenuItem
             // 
-            this.m_teToolStripMenuItem.Name = "m_teToolStripMenuItem";
-            this.m_teToolStripMenuItem.Size = new System.Drawing.Size(187, 22);
-            this.m_teToolStripMenuItem.Text = "Technical Support";
-            this.m_teToolStripMenuItem.Click += new System.EventHandler(this.teToolStripMenuItem_Click);
+            this.m_technicalSupportToolStripMenuItem.Name = "m_technicalSupportToolStripMenuItem";
+            this.m_technicalSupportToolStripMenuItem.Size = new System.Drawing.Size(187, 22);
+            this.m_technicalSupportToolStripMenuItem.Text = "Technical Support";
+            this.m_technicalSupportToolStripMenuItem.Click += new System.EventHandler(this.technicalSupportToolStripMenuItem_Click);
             // 
             // m_separator2ToolStripMenuItem
             // 
@@ -806,18 +805,18 @@ namespace PDFExamples
         {
             if (Directory.Exists(m_path))
             {
-                String[] spesialDirs = Directory.GetDirectories(m_path);
+                String[] specialDirs = Directory.GetDirectories(m_path);
                 addNodes(tree.Nodes, m_path);
                 
                 int j = 0;
                 
-                // Top-level nodes were added in the same order as spesialDirs but without "Samples
+                // Top-level nodes were added in the same order as specialDirs but without "Samples
                 // Data" and "Resources", so j steps back on those two to stay aligned with
                 // tree.Nodes. This relies on both GetDirectories calls returning the same order.
-                for (int i = 0; i < spesialDirs.Length; i++)
+                for (int i = 0; i < specialDirs.Length; i++)
                 {
-                    if (Path.GetFileName(spesialDirs[i]) != "Samples Data" && Path.GetFileName(spesialDirs[i]) != "Resources")
-                        addNodes(tree.Nodes[j].Nodes, spesialDirs[i]);
+                    if (Path.GetFileName(specialDirs[i]) != "Samples Data" && Path.GetFileName(specialDirs[i]) != "Resources")
+                        addNodes(tree.Nodes[j].Nodes, specialDirs[i]);
                     else
                         j--;
                     j++;
@@ -866,7 +865,7 @@ namespace PDFExamples
 
         }
 
-        private void initPathes()
+        private void initPaths()
         {
          try
          {
