@@ -50,6 +50,8 @@ namespace PDF2TextConverter
                 }
             }
 
+            ConsoleMethods.RemoveDuplicates(FilesList, PasswordsList);             // Remove duplicate files with their passwords
+
             // With exactly one destination, an existing folder means one .txt per PDF. Any other
             // single path is treated as one combined text file.
             if (DestList.Count == 1 && FilesList.Count > 0)
@@ -90,8 +92,6 @@ namespace PDF2TextConverter
                     // Returns after writing the log, because this path ends the run.
                     return;                                     // Stop processing files
                 }
-
-                ConsoleMethods.RemoveDuplicates(FilesList, PasswordsList);    // Remove duplicate files with their passwords
 
                 //Converting:
                 PDFMosaic.PDFDocument Document;
@@ -171,8 +171,6 @@ namespace PDF2TextConverter
                         return;
                     }
 
-                    ConsoleMethods.RemoveDuplicates(FilesList, PasswordsList);    // Remove duplicate files with their passwords
-
                     List<string> FilesProcessed = new List<string>();
 
                     PDFMosaic.PDFDocument Document;
@@ -206,8 +204,6 @@ namespace PDF2TextConverter
                 }
                 else                                            // LIST OF TEXT FILES FROM LIST OF FILES
                 {
-                    ConsoleMethods.RemoveDuplicates(FilesList, PasswordsList);     // Remove duplicate files with their passwords
-
                     // The destinations must pair one-to-one with the inputs left after duplicates
                     // are removed, so that the i-th PDF is written to the i-th path.
                     if (DestList.Count != FilesList.Count)
